@@ -35,6 +35,7 @@ internal sealed class FileLog : IDisposable
         // The lock keeps lines from concurrent threads from interleaving.
         lock (_gate)
         {
+            _writer.BaseStream.Seek(0, SeekOrigin.End);
             _writer.WriteLine($"{DateTimeOffset.Now:O} [{source}] {message}");
         }
     }
