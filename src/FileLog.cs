@@ -6,7 +6,7 @@ namespace IxdaVia.Windows;
 internal sealed class FileLog : IDisposable
 {
     /// <summary>
-    /// Rotation happens once, when a log is opened: 5 * 1024 * 1024 = 5,242,880 bytes.
+    /// Rotation happens once, when a log is opened.
     /// </summary>
     private const long MaximumBytes = 5 * 1024 * 1024;
     private readonly object _gate = new();
