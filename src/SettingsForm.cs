@@ -15,7 +15,7 @@ internal sealed class SettingsForm : Form
         Controls.AddRange(new[] { _network, (Control)AcceptButton });
     }
 
-    public HubNetworkSelectionMode NetworkMode => (HubNetworkSelectionMode)Math.Min(_network.SelectedIndex, 2);
+    public HubNetworkSelectionMode NetworkMode => (HubNetworkSelectionMode)Math.Min(_network.SelectedIndex, (int)HubNetworkSelectionMode.Service);
 
     public HubNetworkService NetworkService => _network.SelectedItem as HubNetworkService;
 }
